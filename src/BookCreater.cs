@@ -1,0 +1,144 @@
+using UnityEngine;
+
+/// <summary>
+/// Fills one shared content list with bone, monster or story entries; each tab clears every kind
+/// first.
+/// </summary>
+public class BookCreater : MonoBehaviour
+{
+    public GameObject BoneButton;
+    public GameObject MonsterButton;
+    public GameObject StoryButton;
+    public Transform _content;
+
+    /// <summary>
+    /// Bones are the default tab each time the panel is shown.
+    /// </summary>
+    private void OnEnable()
+    {
+        BookBoneOpen();
+         
+    }
+
+
+    /// <summary>
+    /// All three button kinds are removed because the tabs share _content; missing one would leave
+    /// stale entries mixed in.
+    /// </summary>
+    public void DestroyInChilren()
+    {
+         
+        // Destroy is deferred to frame end, so these objects still exist while the new buttons are
+        // added in the same call.
+        BookBoneButton[] _boneButtons = _content.GetComponentsInChildren<BookBoneButton>();
+
+        foreach (var _bone in _boneButtons)
+        {
+            _bone.DesThisObj();
+        }
+
+
+
+
+        BookMonsterButton[] _MonsterButtons = _content.GetComponentsInChildren<BookMonsterButton>();
+
+        foreach (var _Monster in _MonsterButtons)
+        {
+            _Monster.DesThisObj();
+        }
+
+
+        BookStoryButton[] _StoryButtons = _content.GetComponentsInChildren<BookStoryButton>();
+
+        foreach (var _story in _StoryButtons)
+        {
+            _story.DesThisObj();
+        }
+
+
+    }
+
+
+    public void BookBoneOpen()
+    {
+
+        DestroyInChilren();
+
+
+        for (int i = 0; i < Singleton<ListBoneLoby>.Instance.ListBoneStat.Length; i++)
+        {
+            MakeButton(BoneButton, Singleton<ListBoneLoby>.Instance.ListBoneStat[i]);
+        }
+
+        
+
+    }
+
+
+    public void BookMonsterOpen()
+    {
+
+        DestroyInChilren();
+
+
+        for (int i = 0; i < Singleton<MonsterShow>.Instance.monsters.Length; i++)
+        {
+            MakeButton(MonsterButton, Singleton<MonsterShow>.Instance.monsters[i]);
+        }
+
+
+
+    }
+
+
+    public void BookStoryOpen()
+    {
+
+        DestroyInChilren();
+
+
+        for (int i = 0; i < Singleton<StoryShow>.Instance.storyObjs.Length; i++)
+        {
+            MakeButton(StoryButton, Singleton<StoryShow>.Instance.storyObjs[i]);
+        }
+
+     
+
+    }
+
+
+    public void MakeButton(GameObject bousePrefab, BoneStat _bouse)
+    {
+
+        GameObject copyBouse = Instantiate(bousePrefab);
+        // SetParent keeps world position by default; layout groups on _content are relied on to
+        // place the entry.
+        copyBouse.transform.SetParent(_content);
+
+        copyBouse.GetComponent<BookBoneButton>().SetButton(_bouse);
+
+    }
+
+
+    public void MakeButton(GameObject bousePrefab, MonsterStat _bouse)
+    {
+
+        GameObject copyBouse = Instantiate(bousePrefab);
+        copyBouse.transform.SetParent(_content);
+
+        copyBouse.GetComponent<BookMonsterButton>().SetButton(_bouse);
+
+    }
+
+
+    public void MakeButton(GameObject bousePrefab, StoryObj _bouse)
+    {
+
+        GameObject copyBouse = Instantiate(bousePrefab);
+        copyBouse.transform.SetParent(_content);
+
+        copyBouse.GetComponent<BookStoryButton>().SetButton(_bouse);
+        
+    }
+
+}
