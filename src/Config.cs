@@ -30,7 +30,7 @@ public class Config : MonoBehaviour
 
 
         // Sign-in text is checked only when the panel enables or a toggle runs Init, not live.
-        if (Singleton<EasyMobile.ManagerGoogle>.Instance.GetLoginType() == EasyMobile.SignInStatus.Success)
+        if (Singleton<EasyMobile.ManagerGoogle>.Instance.GetLoginType() == LoginType.Google)
         {
             googleCheckText.text = "구글 로그인 완료";
         }

@@ -3,7 +3,6 @@ using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using UnityEngine.UI;
 
 /// <summary>
@@ -201,7 +200,7 @@ public class GameManagerInBattle : Singleton<GameManagerInBattle>
         // 스테이지와 몬스터 잡은 수 UI 표시
         StageText.text = "Stage : " + (StageNum + 1);
         MonsterNumText.text = (KillNum + 1) + "/" + StageMonMaxNum;
-        Singleton<UIBattle>.Instance.ResourceShow();
+        Singleton<PlayerStatShow>.Instance.ShowResource();
         #endregion
 
         // The save runs after the counters and UI are updated, so the saved state matches the

@@ -113,7 +113,7 @@ public class GameManagerInBoss : Singleton<GameManagerInBoss>
         Singleton<MakeMonsterBattle>.Instance.MakeMonster(Singleton<ListMonsterBattle>.Instance.BossPrefab[BossNum]);
         // Adding string.Empty turns a null name into an empty label.
         BossNameText.text = Singleton<ListMonsterBattle>.Instance.BossStat[BossNum].MonsterName + string.Empty;
-        Singleton<UIBattle>.Instance.ResourceShow();
+        Singleton<PlayerStatShow>.Instance.ShowResource();
         #endregion
 
         if (save) Singleton<ManagerSaveLoad>.Instance.SaveData();

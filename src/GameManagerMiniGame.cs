@@ -128,7 +128,7 @@ public class GameManagerMiniGame : Singleton<GameManagerMiniGame>
         {
             GameEndPanel.SetActive(true);
             ManagerSaveLoad.Ruby += GetBouse();
-            Singleton<UIBattle>.Instance.ResourceShow();
+            Singleton<PlayerStatShow>.Instance.ShowResource();
             Singleton<ManagerSaveLoad>.Instance.SaveData();
             playerAni.SetTrigger("cry");
         }

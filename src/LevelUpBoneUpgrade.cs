@@ -2,24 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 /// <summary>
-/// Each value selects one saved level counter in BoneInit and BoneResult; values paid in rubies
-/// must also have PayRuby set on their BoneTypeObj, because CanBuy checks that flag and not the
-/// enum.
-/// </summary>
-public enum LevelUpBone
-{
-    BonePowerGold,
-    BonePowerRuby,
-    BonePowerCriPersentGold,
-    BonePowerCriPersentRuby,
-    BonePowerCriDamageGold,
-    BonePowerCriDamageRuby,
-    BonePowerGetMoneyGold,
-    BonePowerGetMoneyRuby,
-    AutoPower,
-    AutoPlusPower
-}
-/// <summary>
 /// One upgrade row. BonePower picks the saved level, PayPrice is the cost of the next level, and
 /// GetLevel is the level before buying.
 /// </summary>

@@ -1,5 +1,4 @@
 using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Storage;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -140,7 +139,7 @@ public class MonsterHP : MonoBehaviour
 
         SC.bossMoney = GetMoneyResult();
         SC.bossRuby = mon.GetRuby();
-        Singleton<UIBattle>.Instance.ResourceShow();
+        Singleton<PlayerStatShow>.Instance.ShowResource();
         mon.SpeedImage.DOFade(0f, 0.4f);
         mon.MonImage.DOFade(0f, 0.5f);
         BossEndCheck();

@@ -11,6 +11,9 @@ public enum MonsterState
     WeaponBreaker,
     MonHolding,
     MonsterBoss,
+    PatternChanger,
+    WeakTime,
+    Immune,
     /// <summary>
     /// Max is not a monster type; it only counts the states, so new states belong above it.
     /// </summary>
