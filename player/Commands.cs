@@ -8,7 +8,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The typed commands: a public method of an active component (`Type.Method args`, or `Type#N.Method
 /// args` for the Nth, counting from 1), as a button or drag event would call it; `mouse X Y`;
-/// `key Escape`; `wait SECONDS`; `show`; `quit`. A call or key press runs one frame.
+/// `key Escape`; `wait SECONDS`; `show`; `quit`. A call of a void method (a click) or a key press
+/// runs one frame; a value-returning method, field or property is only read and printed.
 /// </summary>
 public static class Commands
 {
@@ -37,13 +38,16 @@ public static class Commands
                 Application.Quit();
                 break;
             default:
-                EngineHost.Call(() => Call(words));
-                EngineHost.Frame();
+                bool read = false;
+                EngineHost.Call(() => read = Call(words));
+                if (!read) EngineHost.Frame();
                 break;
         }
     }
 
-    private static void Call(string[] words)
+    /// <summary>Calls the method, or reads the field or property; a value it returns is printed, and
+    /// true means it was a read (a value-returning method, field or property), not a click.</summary>
+    private static bool Call(string[] words)
     {
         int dot = words[0].IndexOf('.');
         if (dot < 0) throw new ArgumentException("unknown command: " + words[0]);
@@ -60,7 +64,7 @@ public static class Commands
         {
             ParameterInfo[] ps = method.GetParameters();
             result = method.Invoke(target, ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray());
-            if (method.ReturnType == typeof(void)) return;
+            if (method.ReturnType == typeof(void)) return false;
         }
         else
         {
@@ -69,6 +73,7 @@ public static class Commands
             result = read is PropertyInfo p ? p.GetValue(target) : ((FieldInfo)read).GetValue(target);
         }
         EngineHost.Print("= " + (result is Component c ? c.name + " at " + c.transform.position : result));
+        return true;
     }
 
     private static bool Fits(ParameterInfo[] ps, string[] args)

@@ -165,6 +165,7 @@ public class BoneLoby : MonoBehaviour
             if (c.gameObject.tag == "itemdelet")
             {
                 Destroy(this.gameObject);
+                Singleton<BoneCountLoby>.Instance.CountBoneDealy();
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,7 @@ public abstract class GameTest
         SaveServerStandIn.SaveServer.Clear();
         SC.DoorOpen = false;
         BoneCountLoby.BoneCount = 0;
+        BoneLoby.bonelist.Clear();
         UnityEngine.Random.InitState(7);
         Scenes.Register();
     }
@@ -46,6 +48,29 @@ public abstract class GameTest
     }
 
     protected static string Printed => string.Join("\n", EngineHost.Printed);
+
+    /// <summary>What the save holds before the scene loads, as the game stores it.</summary>
+    protected static void Save(string key, object value) => ObscuredPrefs.SetString(key, value + "");
+
+    protected static string Saved(string key) => ObscuredPrefs.GetString(key, null);
+
+    /// <summary>The lobby, once its restored bones have faded in and been counted.</summary>
+    protected static void EnterLoby()
+    {
+        Open("Loby");
+        Do("wait 0.6");
+    }
+
+    /// <summary>Runs frames until the condition holds, failing after the given seconds.</summary>
+    protected static void Until(Func<bool> condition, double seconds = 10)
+    {
+        for (int i = 0; i < seconds * EngineHost.FramesPerSecond && !condition(); i++) EngineHost.Frame();
+        Assert.True(condition());
+    }
+
+    /// <summary>Drags the Nth bone (from 1) to the point and drops it, as the pointer would.</summary>
+    protected static void Drag(int nth, float x, float y)
+        => Do("BoneLoby#" + nth + ".beginDrag", "mouse " + x + " " + y, "BoneLoby#" + nth + ".drag", "BoneLoby#" + nth + ".drop");
 
     protected static T Find<T>() => EngineHost.ActiveComponents().OfType<T>().FirstOrDefault();
 

@@ -178,18 +178,22 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a method of the component by name, as SendMessage, Invoke and animation
-        /// events do; false when it has none.</summary>
+        /// events do (an optional parameter takes its default, an event's argument its value);
+        /// false when it has none.</summary>
         internal static bool CallByName(MonoBehaviour mb, string name, AnimationEvent evt)
         {
             MethodInfo method = FindMethod(mb.GetType(), name, 0);
             object[] args = null;
-            if (method == null && evt != null && (method = FindMethod(mb.GetType(), name, 1)) != null)
+            if (method == null && (method = FindMethod(mb.GetType(), name, 1)) != null)
             {
-                Type p = method.GetParameters()[0].ParameterType;
-                args = new[] { p.IsEnum ? Enum.ToObject(p, evt.intParameter)
-                    : p == typeof(int) ? evt.intParameter
-                    : p == typeof(float) ? evt.floatParameter
-                    : p == typeof(string) ? (object)evt.stringParameter : null };
+                ParameterInfo p = method.GetParameters()[0];
+                Type type = p.ParameterType;
+                if (evt == null && !p.HasDefaultValue) return false;
+                args = new[] { evt == null ? p.DefaultValue
+                    : type.IsEnum ? Enum.ToObject(type, evt.intParameter)
+                    : type == typeof(int) ? evt.intParameter
+                    : type == typeof(float) ? evt.floatParameter
+                    : type == typeof(string) ? (object)evt.stringParameter : null };
             }
             if (method == null) return false;
             Call(() => method.Invoke(mb, args));
@@ -288,7 +292,7 @@ namespace UnityEngine
         internal static T Instantiate<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-            if (source == null) throw new ArgumentException("Instantiate: not a GameObject or Component: " + original);
+            if (source == null) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject copy;
             suspended++;
