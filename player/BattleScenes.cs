@@ -70,9 +70,7 @@ public static partial class Scenes
         Picture("HpImage", hp);
         Label("monsterNameText", hp);
         hp.gameObject.Add<MonsterHPShow>();
-        Transform flyer = Obj("MakeMoneyMove", canvas).transform;
-        flyer.gameObject.Add<MakeMoneyMove>(("moneyPrefab", Prefab(Obj("Coin"))), ("rubyPrefab", Prefab(Obj("Ruby"))),
-            ("EndTr", Obj("EndTr", flyer, 100f, 1240f).transform), ("RubyEndTr", Obj("RubyEndTr", flyer, 300f, 1240f).transform), ("curvePow", 150f));
+        Flyer(canvas);
 
         // The auto attack button, and the attack buttons under AttackButtonAdd's content.
         Transform all = Obj("BoneDestoryAll", canvas).transform;

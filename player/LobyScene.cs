@@ -13,9 +13,7 @@ public static partial class Scenes
         Obj("UIShow", canvas).Add<UIShow>();
         Obj("CombineLoby", canvas).Add<CombineLoby>();
         Obj("CheatMode", canvas).Add<CheatMode>();
-        Transform flyer = Obj("MakeMoneyMove", canvas).transform;
-        flyer.gameObject.Add<MakeMoneyMove>(("moneyPrefab", Prefab(Obj("Coin"))), ("rubyPrefab", Prefab(Obj("Ruby"))),
-            ("EndTr", Obj("EndTr", flyer, 100f, 1240f).transform), ("RubyEndTr", Obj("RubyEndTr", flyer, 300f, 1240f).transform), ("curvePow", 150f));
+        Flyer(canvas);
         Obj("ResetSave", canvas).Add<ResetSave>();
 
         // The bone: dragged by its BoneLoby, found by its capsule and tag, faded in by its child.

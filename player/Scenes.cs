@@ -76,6 +76,14 @@ public static partial class Scenes
         return canvas;
     }
 
+    /// <summary>The coins and rubies that fly to the money and ruby counters.</summary>
+    private static void Flyer(Transform canvas)
+    {
+        Transform flyer = Obj("MakeMoneyMove", canvas).transform;
+        flyer.gameObject.Add<MakeMoneyMove>(("moneyPrefab", Prefab(Obj("Coin"))), ("rubyPrefab", Prefab(Obj("Ruby"))),
+            ("EndTr", Obj("EndTr", flyer, 100f, 1240f).transform), ("RubyEndTr", Obj("RubyEndTr", flyer, 300f, 1240f).transform), ("curvePow", 150f));
+    }
+
     /// <summary>A list row kept as a prefab: its texts (name=shown text) and pictures, named as the
     /// script's fields.</summary>
     private static GameObject Row<T>(string name, string texts, string pictures, params (string, object)[] values) where T : Component
