@@ -68,7 +68,7 @@ public static class Commands
         }
         else
         {
-            MemberInfo read = target.GetType().GetMember(member).FirstOrDefault()
+            MemberInfo read = target.GetType().GetMember(member).FirstOrDefault(m => m is PropertyInfo || m is FieldInfo)
                 ?? throw new ArgumentException(type[0] + " has no public " + member + " for " + args.Length + " arguments");
             result = read is PropertyInfo p ? p.GetValue(target) : ((FieldInfo)read).GetValue(target);
         }

@@ -58,7 +58,6 @@ namespace UnityEngine
         [NonSerialized] private bool active = true;
         [NonSerialized] private string tagName = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -167,7 +166,6 @@ namespace UnityEngine
         public T GetComponent<T>() => owner.GetComponent<T>();
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
-        public void SendMessage(string methodName) => owner.SendMessage(methodName);
     }
 
     public class Behaviour : Component

@@ -71,7 +71,6 @@ namespace UnityEngine
         internal static readonly LocalUser current = new LocalUser();
         public string userName { get; internal set; } = "";
         public string id { get; internal set; } = "";
-        public bool authenticated { get; internal set; }
     }
 
     public static class PlayerPrefs
@@ -234,7 +233,6 @@ namespace UnityEngine.SocialPlatforms
     {
         string userName { get; }
         string id { get; }
-        bool authenticated { get; }
     }
 }
 
