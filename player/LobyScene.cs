@@ -62,15 +62,21 @@ public static partial class Scenes
         ui.gameObject.Add<CloudRDragon>();
     }
 
+    /// <summary>A hidden panel whose list builder fills its _content.</summary>
+    private static Transform ListPanel(string name, Transform ui)
+    {
+        Transform panel = Panel(name, ui).transform;
+        Obj("_content", panel);
+        return panel;
+    }
+
     private static void LobyPanels(Transform ui)
     {
-        Transform type = Panel("BoneTypeUpgradePanel", ui).transform;
-        Obj("_content", type);
+        Transform type = ListPanel("BoneTypeUpgradePanel", ui);
         type.gameObject.Add<BoneTypeCreater>(("BoneUpgradeButton", Row<BoneTypeUpgradeButton>("BoneTypeRow",
             "BoneLevelText, BoneNameText, BoneTypeNumText, AttackNumText, BoneUpgradeMoneyText", "BoneImage")));
 
-        Transform power = Panel("BonePowerUpgradePanel", ui).transform;
-        Obj("_content", power);
+        Transform power = ListPanel("BonePowerUpgradePanel", ui);
         power.gameObject.Add<BoneTypePowerCreater>(("boneTypeObj", Data.Load<BoneTypeObj>()),
             ("BoneUpgradeButton", Row<LevelUpBoneUpgrade>("PowerRow", "MainNameText, LevelText, InfoText, PriceText", "upgradeImage, DiaOrGold")));
         GameObject damage = Obj("LevelUpBoneDamage", power);
@@ -80,13 +86,11 @@ public static partial class Scenes
         foreach (string text in new[] { "LevelText", "InfoText", "RubyText" }) Label(text, damageRuby.transform);
         damageRuby.Add<LevelUpBoneDamageRuby>();
 
-        Transform create = Panel("BoneCreateUpgradePanel", ui).transform;
-        Obj("_content", create);
+        Transform create = ListPanel("BoneCreateUpgradePanel", ui);
         create.gameObject.Add<BoneCreateCreater>(("BoneUpgrade", Data.Load<BoneCreateUpgrade>()),
             ("BoneCreateButton", Row<BoneCreateUpgradeButton>("CreateRow", "TitleText, DesText, PriceText, LevelText", "mainImage, PriceIconImage")));
 
-        Transform artifact = Panel("ArtifactUpgradePanel", ui).transform;
-        Obj("_content", artifact);
+        Transform artifact = ListPanel("ArtifactUpgradePanel", ui);
         GameObject gacha = Panel("EffectPanel", artifact);
         Label("GachaText", gacha.transform, "아티팩트 획득!");
         Picture("ArtiResultImage", gacha.transform);
@@ -109,24 +113,20 @@ public static partial class Scenes
         Label("MiniGameButton", battle, "미니게임");
         Hidden("CloseUpgradeButton", ui, "닫기");
 
-        Transform first = Panel("BousePanel", ui).transform;
-        Obj("_content", first);
+        Transform first = ListPanel("BousePanel", ui);
         first.gameObject.Add<BouseCreater>(("firstBouse", Data.Load<FirstBouse>()),
             ("BouseButton", Row<BouseButton>("FirstRewardRow", "titleText, desText, rubyText", "image, rubyStartTr")));
-        Transform counted = Panel("BouseCountPanel", ui).transform;
-        Obj("_content", counted);
+        Transform counted = ListPanel("BouseCountPanel", ui);
         counted.gameObject.Add<BouseCountCreater>(("bouse", Data.Load<CountBouseNum>()), ("BouseButton",
             Row<BouseCountButton>("CountRewardRow", "titleText, desText, countText, rubyText", "titleImage, countImage, tochangeImage, RubyStartTr")));
-        Transform shop = Panel("InAppPanel", ui).transform;
-        Obj("_content", shop);
+        Transform shop = ListPanel("InAppPanel", ui);
         shop.gameObject.Add<InAppButtonCreater>(("bouse", Data.Load<InAppObj>()),
             ("BouseButton", Row<InAppButton>("ShopRow", "titleText, desText, moneyText", "image")),
             ("InfoObj", Row<ForDestory>("InfoObj", "InfoText=루비로 아티팩트와 강화를 살 수 있습니다", "")),
             ("InfoObj2", Row<ForDestory>("InfoObj2", "InfoText=구매한 루비는 클라우드에 저장해 두세요", "")),
             ("AdButton", Row<ForDestory>("AdButton", "AdText=광고 보고 보상 받기", "")),
             ("AdButton2", Row<ForDestory>("AdButton2", "AdText=광고 보고 전투 버프 받기", "")));
-        Transform book = Panel("BookPanel", ui).transform;
-        Obj("_content", book);
+        Transform book = ListPanel("BookPanel", ui);
         book.gameObject.Add<BookCreater>(("BoneButton", Row<BookBoneButton>("BookBoneRow", "NameText, LockButton=잠김", "MainImage")),
             ("MonsterButton", Row<BookMonsterButton>("BookMonsterRow", "NameText, LockButton=잠김", "MainImage")),
             ("StoryButton", Row<BookStoryButton>("BookStoryRow", "LockButton=잠김", "MainImage")));

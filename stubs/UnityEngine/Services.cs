@@ -65,12 +65,12 @@ namespace UnityEngine
         public static ILocalUser localUser => LocalUser.current;
     }
 
-    /// <summary>The signed-in game-services user; nobody is signed in until GameServices says so.</summary>
+    /// <summary>The signed-in game-services user: nobody, since sign-in fails here (EasyMobile.cs).</summary>
     internal sealed class LocalUser : ILocalUser
     {
         internal static readonly LocalUser current = new LocalUser();
-        public string userName { get; internal set; } = "";
-        public string id { get; internal set; } = "";
+        public string userName { get; } = "";
+        public string id { get; } = "";
     }
 
     public static class PlayerPrefs
