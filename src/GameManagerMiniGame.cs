@@ -100,10 +100,8 @@ public class GameManagerMiniGame : Singleton<GameManagerMiniGame>
                 Debug.Log("good");
             }
         }
-        else
+        else if (!GameOver)
         {
-            // Every miss press starts another GameEnd coroutine, and each one adds the reward
-            // again.
             GameOver = true;
             // Slot 3 of EnterCoolTime is set to 300 seconds, the mini-game's cooldown.
             ManagerSaveLoad.EnterCoolTime[3] = 300f;

@@ -773,8 +773,8 @@ public class ManagerSaveLoad : Singleton<ManagerSaveLoad>
         {
             BoneNum[i] = int.Parse(ObscuredPrefs.GetString("BoneNum" + i, 0 + ""));
         }
-        // Money is read as a float and passed through GetRoundUp before it is stored as a double.
-        Money = Singleton<CalculatorSCD>.Instance.GetRoundUp(float.Parse(ObscuredPrefs.GetString("Money", 0 + "")));
+        // Money is read back as the double it is saved as, so large sums keep every digit.
+        Money = double.Parse(ObscuredPrefs.GetString("Money", 0 + ""));
         Ruby = int.Parse(ObscuredPrefs.GetString("Ruby", 0 + ""));
         BoneMaxLevel = int.Parse(ObscuredPrefs.GetString("BoneMaxLevel", 0 + ""));
         for (int i = 0; i < TypeLevelBone.Length; i++)

@@ -198,9 +198,11 @@ public class BattleTests : GameTest
         Until(() => System.Math.Abs(target.position.x - 360f) > 200f);
         Do("GameManagerMiniGame.HitTarget", "wait 0.5");
         Assert.Contains("resultRubyGetText: 1루비 획득", Screen());
-        Assert.Equal(1f, (float)ManagerSaveLoad.Ruby);
         Assert.Equal("1", Saved("Ruby"));
         Assert.True(ManagerSaveLoad.EnterCoolTime[3] > 298f);
+        Until(() => System.Math.Abs(target.position.x - 360f) > 200f);
+        Do("GameManagerMiniGame.HitTarget", "wait 0.5");
+        Assert.Equal(1f, (float)ManagerSaveLoad.Ruby);
         GameManagerMiniGame.HitNumber = 45;
         Assert.Equal(20, Find<GameManagerMiniGame>().GetBouse());
     }

@@ -369,7 +369,7 @@ public class LobyTests : GameTest
     [Fact]
     public void TheSaveOnThisDeviceResumesAfterQuittingAndCountersTickEachSecond()
     {
-        Save("Money", 1000);
+        Save("Money", 2732943264);
         EnterLoby();
         Do("SummonButtonLoby.SummonLoby", "UILoby.OpenBonePowerPanel", "LevelUpBoneUpgrade.ButtonUpgradeLevelBone", "wait 3");
         string file = Path.GetTempFileName();
@@ -379,7 +379,7 @@ public class LobyTests : GameTest
         PlayerPrefs.LoadFile(file);
 
         EnterLoby();
-        Assert.Equal(950.0, (double)ManagerSaveLoad.Money);
+        Assert.Equal(2732943214.0, (double)ManagerSaveLoad.Money);
         Assert.Single(FindAll<BoneLoby>());
         Assert.Equal(1, (int)ManagerSaveLoad.PowerLevelDamage);
         float played = ManagerSaveLoad.PlayTime;
