@@ -39,6 +39,7 @@ public static class Commands
                 break;
             default:
                 bool read = false;
+                EngineHost.StartPending();
                 EngineHost.Call(() => read = Call(words));
                 if (!read) EngineHost.Frame();
                 break;

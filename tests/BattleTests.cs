@@ -61,13 +61,14 @@ public class BattleTests : GameTest
     {
         Save("BoneNum0", 1);
         Save("BoneNum2", 1);
-        EnterBattle(100);
+        SC.StageNum = 100;
+        Open("Battle");
+        Until(() => Find<MonsterHP>() != null);
         Assert.Equal(2, FindAll<RealAttack>().Length);
-        Assert.Equal(80, Health());
 
         Hold(0f);
         Do("RealAttack.AttackMon");
-        Assert.Equal("2", Popup());
+        Assert.Equal(("2", 78.0), (Popup(), Health()));
         Assert.Equal(78 / 80f, Build.Find(Find<MonsterHPShow>().transform, "HpImage").GetComponent<Image>().fillAmount, 3);
         Assert.Contains("MaxAttackText: 2/3", Screen());
         Hold(200f);

@@ -80,8 +80,7 @@ namespace UnityEngine
         public static void Frame()
         {
             FrameCount++;
-            foreach (MonoBehaviour mb in LiveBehaviours<MonoBehaviour>())
-                if (mb.live && !mb.started) { mb.started = true; CallHook(mb, "Start"); }
+            StartPending();
             foreach (MonoBehaviour mb in LiveBehaviours<MonoBehaviour>())
                 if (mb.live && mb.started) CallHook(mb, "Update");
             TickInvokes();
@@ -101,6 +100,14 @@ namespace UnityEngine
                 pendingScene = null;
                 LoadScene(scene);
             }
+        }
+
+        /// <summary>Calls Start on every live behaviour that has not started yet, as Unity does at the
+        /// top of a frame, before its Update and its input.</summary>
+        public static void StartPending()
+        {
+            foreach (MonoBehaviour mb in LiveBehaviours<MonoBehaviour>())
+                if (mb.live && !mb.started) { mb.started = true; CallHook(mb, "Start"); }
         }
 
         /// <summary>Destroys every scene object and builds the scene (build index or name) at once.</summary>
