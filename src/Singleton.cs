@@ -2,8 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 씬에 하나뿐인 컴포넌트를 돌려주는 class. The cached instance is looked up again once it is
-/// destroyed (a scene load destroys it, since nothing keeps it across scenes), and a new object is
-/// made for it when the scene has none.
+/// destroyed (a scene load destroys it, since nothing keeps it across scenes).
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -16,10 +15,6 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
             if (instance == null)
             {
                 instance = FindObjectOfType<T>();
-                if (instance == null)
-                {
-                    instance = new GameObject(typeof(T).Name).AddComponent<T>();
-                }
             }
             return instance;
         }

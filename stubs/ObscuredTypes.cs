@@ -23,8 +23,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return new ObscuredInt { key = key, hidden = value ^ key };
         }
         public static implicit operator int(ObscuredInt o) => o.hidden ^ o.key;
-        public static ObscuredInt operator ++(ObscuredInt o) => (int)o + 1;
-        public static ObscuredInt operator --(ObscuredInt o) => (int)o - 1;
         public override string ToString() => ((int)this).ToString(CultureInfo.InvariantCulture);
     }
 
@@ -37,8 +35,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return new ObscuredFloat { key = key, hidden = BitConverter.SingleToInt32Bits(value) ^ key };
         }
         public static implicit operator float(ObscuredFloat o) => BitConverter.Int32BitsToSingle(o.hidden ^ o.key);
-        public static ObscuredFloat operator ++(ObscuredFloat o) => (float)o + 1f;
-        public static ObscuredFloat operator --(ObscuredFloat o) => (float)o - 1f;
         public override string ToString() => ((float)this).ToString(CultureInfo.InvariantCulture);
     }
 

@@ -4,6 +4,8 @@ using Xunit;
 /// <summary>CalculatorSCD's formulas and branches, which damage, prices, stages and texts rest on.</summary>
 public class CalculatorTests : GameTest
 {
+    public CalculatorTests() => Open("Intro");
+
     private static CalculatorSCD Calc => CalculatorSCD.Instance;
 
     [Fact]

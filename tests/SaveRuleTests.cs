@@ -5,6 +5,8 @@ using Xunit;
 /// <summary>The save's rules: the cloud round trip, LoadData's defaults and the reward thresholds.</summary>
 public class SaveRuleTests : GameTest
 {
+    public SaveRuleTests() => Open("MiniGame");
+
     private static ManagerSaveLoad Manager => ManagerSaveLoad.Instance;
 
     [Fact]

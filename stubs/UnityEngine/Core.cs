@@ -26,7 +26,6 @@ namespace UnityEngine
 
         // A destroyed object compares equal to null, as with Unity's overloaded operators.
         internal static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
-        public static implicit operator bool(Object o) => !IsNull(o);
         public static bool operator ==(Object a, Object b)
         {
             bool an = IsNull(a), bn = IsNull(b);
