@@ -69,6 +69,12 @@ public class BoneCountLoby : Singleton<BoneCountLoby>
     /// </summary>
     public void CountBoneDealy()
     {
-        Invoke("CountBoneNum", 0.1f);
+        Invoke("CountBoneNumSave", 0.1f);
+    }
+
+    // Invoke calls only a method without parameters.
+    void CountBoneNumSave()
+    {
+        CountBoneNum();
     }
 }

@@ -185,19 +185,15 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a method of the component by name, as SendMessage, Invoke and animation
-        /// events do (an optional parameter takes its default, an event's argument its value);
-        /// false when it has none.</summary>
+        /// events do (only an event passes an argument, its value); false when it has none.</summary>
         internal static bool CallByName(MonoBehaviour mb, string name, AnimationEvent evt)
         {
             MethodInfo method = FindMethod(mb.GetType(), name, 0);
             object[] args = null;
-            if (method == null && (method = FindMethod(mb.GetType(), name, 1)) != null)
+            if (method == null && evt != null && (method = FindMethod(mb.GetType(), name, 1)) != null)
             {
-                ParameterInfo p = method.GetParameters()[0];
-                Type type = p.ParameterType;
-                if (evt == null && !p.HasDefaultValue) return false;
-                args = new[] { evt == null ? p.DefaultValue
-                    : type.IsEnum ? Enum.ToObject(type, evt.intParameter)
+                Type type = method.GetParameters()[0].ParameterType;
+                args = new[] { type.IsEnum ? Enum.ToObject(type, evt.intParameter)
                     : type == typeof(int) ? evt.intParameter
                     : type == typeof(float) ? evt.floatParameter
                     : type == typeof(string) ? (object)evt.stringParameter : null };
