@@ -122,9 +122,9 @@ public class GameManagerInBattle : Singleton<GameManagerInBattle>
         if (KillNum >= StageMonMaxNum) // 마지막 남은 몬스터일때(킬넘버 최대에 도달한 경우)
         {
             // Advances only while a monster stat exists for the next stage's group of ten.
-            // Example: with 5 entries in Monstat, StageNum 41 gives 41 / 10 + 1 = 5, so it
-            // advances. Past that point it only logs.
-            if (StageNum / 10 + 1 <= Singleton<ListMonsterBattle>.Instance.Monstat.Length)
+            // Example: with 5 entries in Monstat, StageNum 48 gives (48 + 1) / 10 + 1 = 5, so it
+            // advances, and StageNum 49 gives 6. Past that point it only logs.
+            if ((StageNum + 1) / 10 + 1 <= Singleton<ListMonsterBattle>.Instance.Monstat.Length)
             {
                 // Clears the bones and builds the attack buttons again from the saved counts.
                 Singleton<BoneDestoryAll>.Instance.BoneDes();

@@ -128,9 +128,10 @@ public class MonsterDisplay : MonoBehaviour
         int r = UnityEngine.Random.Range(0, monster.ani.Length);
 
         animator.runtimeAnimatorController = monster.ani[r];
-        // The speed is rolled again in 0.8 to 1.5, so the animation no longer matches the speed
-        // colour.
-        animator.speed = UnityEngine.Random.Range(0.8f, 1.5f);
+        // The speed is rolled again in the monster's range, and the speed colour follows it.
+        resultSpeed = UnityEngine.Random.Range(speedMin, speedMax);
+        animator.speed = resultSpeed;
+        SetSpeedColorInit();
         animator.Play(0);
     }
 

@@ -120,13 +120,14 @@ public class MonsterHP : MonoBehaviour
         }
     }
     /// <summary>
-    /// This path has no tag check. It also pays gems, unlocks the next boss, saves, and destroys
-    /// itself in the same frame, so the fades are cut short.
+    /// The tag check makes only the first hit that reached zero pay. It also pays gems, unlocks the
+    /// next boss, saves, and destroys itself in the same frame, so the fades are cut short.
     /// </summary>
     IEnumerator BossDesCo()
     {
         yield return null;
 
+        if (this.tag != "Mon") yield break;
         tag = "DieMon";
         Singleton<MakeTakeEffect>.Instance.DieEffect();
         Singleton<MonsterHPShow>.Instance.HpShowOff();

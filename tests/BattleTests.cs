@@ -103,7 +103,9 @@ public class BattleTests : GameTest
         monster.ChangeState(MonsterState.PatternChanger);
         Do("RealAttack.AttackMon");
         Assert.Equal(77, Health());
-        Assert.InRange(monster.animator.speed, 0.8f, 1.5f);
+        float speed = monster.animator.speed;
+        Assert.InRange(speed, 0.8f, 1.2f);
+        Assert.Equal(speed < 0.95f ? new Color(0.5f, 0.5f, 1f, 1f) : speed < 1.1f ? Color.white : Color.red, monster.SpeedImage.color);
 
         monster.ChangeState(MonsterState.WeaponBreaker);
         Do("RealAttack.AttackMon", "wait 0.1");
@@ -133,6 +135,17 @@ public class BattleTests : GameTest
         Assert.Equal("True", Saved("BossCanEnter0"));
         Assert.Equal("True", Saved("storyOpen4"));
         Assert.Equal("monsterNameText: 몬스터 11", Screen().Split('\n').First(l => l.StartsWith("monsterNameText")));
+
+        // The quota of the last stage of the last monster group brings no further stage.
+        int last = Find<ListMonsterBattle>().Monstat.Length * 10 - 1;
+        EnterBattle(last);
+        GameManagerInBattle manager = Find<GameManagerInBattle>();
+        manager.KillNum = manager.StageMonMaxNum - 1;
+        Hold(0f);
+        Find<MonsterHP>().monHP = 1;
+        Do("RealAttack.AttackMon", "wait 1");
+        Assert.Equal(last, manager.StageNum);
+        Assert.DoesNotContain("IndexOutOfRange", Printed);
     }
 
     [Fact]
@@ -183,6 +196,14 @@ public class BattleTests : GameTest
         Assert.Contains("BattleEndMoneyText: 획득 골드 : 500", Screen());
         Assert.Contains("BattleEndCountText: 획득 루비 : 10", Screen());
         Assert.Null(Find<MonsterHP>());
+
+        // Hits in one frame that each leave the boss at zero pay once.
+        Open("Boss");
+        Do("wait 0.1");
+        Hold(0f);
+        foreach (RealAttack attack in FindAll<RealAttack>()) attack.AttackMon();
+        Do("wait 0.1");
+        Assert.Equal((1000.0, 20f), ((double)ManagerSaveLoad.Money, (float)ManagerSaveLoad.Ruby));
     }
 
     [Fact]
