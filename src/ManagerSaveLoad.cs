@@ -242,8 +242,14 @@ public class ManagerSaveLoad : Singleton<ManagerSaveLoad>
         rubyYouUse = (float)int.Parse(SaveDataJson["rubyYouUse"].ToString());
         PlayerShowID = SaveDataJson["PlayerShowID"].ToString();
         // The local save is written before the scene change so the lobby reads the loaded values
-        // from storage.
+        // from storage. SaveData leaves out play time, cooldowns and the ID, so they are written here.
         SaveData();
+        ObscuredPrefs.SetString("PlayTime", PlayTime + "");
+        for (int i = 0; i < EnterCoolTime.Length; i++)
+        {
+            ObscuredPrefs.SetString("EnterCoolTime" + i, EnterCoolTime[i] + "");
+        }
+        SetUserID(PlayerShowID);
         SceneManager.LoadScene("Loby");
     }
 
@@ -294,13 +300,13 @@ public class ManagerSaveLoad : Singleton<ManagerSaveLoad>
     }
     public void CheckTimeOut()
     {
-        StartCoroutine(" TimeOutCo");
+        StartCoroutine("TimeOutCo");
 
     }
     IEnumerator TimeOutCo()
     {
         int timeCheck = 0;
-        while (timeCheck > 5)
+        while (timeCheck < 5)
         {
             yield return new WaitForSeconds(1f);
             timeCheck++;
@@ -351,8 +357,13 @@ public class ManagerSaveLoad : Singleton<ManagerSaveLoad>
 
 
 
-        // The success message is shown whatever text the server returns.
+        // An empty reply is a failed upload: GetProblem reports it and no success is shown.
         Debug.Log(webRequest.text);
+        if (webRequest.text.Trim() == string.Empty)
+        {
+            GetProblem(string.Empty);
+            yield break;
+        }
         Singleton<MsgBox>.Instance.OpenWait(false);
         Singleton<UILoby>.Instance.SetCloud(false);
         Singleton<UILoby>.Instance.SetConfig(false);
@@ -390,9 +401,16 @@ public class ManagerSaveLoad : Singleton<ManagerSaveLoad>
         string saveDataString = webRequest.text;
         Debug.Log(saveDataString);
         // The reply must be a JSON object holding every key that MappingCloudSaveToLocal reads;
-        // anything else throws before the wait panel is closed.
-        JsonData Data = JsonMapper.ToObject(saveDataString);
-        MappingCloudSaveToLocal(Data);
+        // anything else (an empty or failed reply too) is reported by GetProblem.
+        try
+        {
+            JsonData Data = JsonMapper.ToObject(saveDataString);
+            MappingCloudSaveToLocal(Data);
+        }
+        catch (System.Exception)
+        {
+            GetProblem(string.Empty);
+        }
         Singleton<MsgBox>.Instance.OpenWait(false);
     }
     IEnumerator RankCo()
@@ -423,8 +441,16 @@ public class ManagerSaveLoad : Singleton<ManagerSaveLoad>
         yield return webRequest;
         string saveDataString = webRequest.text;
         Debug.Log(saveDataString);
-        JsonData Data = JsonMapper.ToObject(saveDataString);
-        Singleton<CloudRDragon>.Instance.MappingCloudSaveToLocalRank(Data);
+        // A reply that is not a JSON list (an empty or failed one too) is reported by GetProblem.
+        try
+        {
+            JsonData Data = JsonMapper.ToObject(saveDataString);
+            Singleton<CloudRDragon>.Instance.MappingCloudSaveToLocalRank(Data);
+        }
+        catch (System.Exception)
+        {
+            GetProblem(string.Empty);
+        }
         Singleton<MsgBox>.Instance.OpenWait(false);
     }
     /// <summary>

@@ -24,15 +24,20 @@ namespace SaveServerStandIn
 
         public static void AddToBanList(string user) => banned.Add(user);
 
-        /// <summary>Forgets every save and ban (tests start from here).</summary>
+        /// <summary>While set, every page gives the empty reply of a server that is down.</summary>
+        public static bool Down;
+
+        /// <summary>Forgets every save and ban, and is up again (tests start from here).</summary>
         public static void Clear()
         {
             rows.Clear();
             banned.Clear();
+            Down = false;
         }
 
         public static string Post(string url, IReadOnlyDictionary<string, string> form)
         {
+            if (Down) return "";
             string user = form.TryGetValue("Input_user", out string u) ? u : "";
             rows.TryGetValue(user, out Row row);
             switch (Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath))

@@ -301,6 +301,15 @@ public class LobyTests : GameTest
         Assert.Contains("MessageText: 저장이 완료되었습니다", Screen());
         Do("UILoby.OpenCloudSave");
         Assert.Matches(@"SaveTimeText: 마지막 저장 : \d+/\d+/\d{4}", Screen());
+
+        Do("ManagerSaveLoad.CheckTimeOut", "wait 4");
+        Assert.DoesNotContain("시간이 초과", Screen());
+        Do("wait 1.1");
+        Assert.Contains("MessageText: 시간이 초과 되었습니다", Screen());
+
+        SaveServerStandIn.SaveServer.Down = true;
+        Do("UILoby.OpenCloudSave", "ManagerSaveLoad.SaveButton");
+        Assert.Contains("MessageText: 제작자의 서버가 문제가 있는듯합니다", Screen());
     }
 
     [Fact]
@@ -308,10 +317,16 @@ public class LobyTests : GameTest
     {
         Save("Money", 100);
         Save("BoneNum2", 1);
+        Save("PlayTime", 50);
+        Save("EnterCoolTime4", 100);
         EnterLoby();
-        Do("UILoby.OpenCloudSave", "ManagerSaveLoad.SaveButton", "CheatMode.GetMoney", "UILoby.OpenCloudLoad", "ManagerSaveLoad.LoadButton");
+        Do("UILoby.OpenCloudLoad", "ManagerSaveLoad.LoadButton");
+        Assert.Contains("MessageText: 제작자의 서버가 문제가 있는듯합니다", Screen());
+
+        Do("UILoby.OpenCloudSave", "ManagerSaveLoad.SaveButton", "wait 5", "CheatMode.GetMoney", "UILoby.OpenCloudLoad", "ManagerSaveLoad.LoadButton");
         Do("wait 0.6");
 
+        Assert.Equal((50f, 100f), ((float)ManagerSaveLoad.PlayTime, (float)ManagerSaveLoad.EnterCoolTime[4]));
         Assert.Equal(100.0, (double)ManagerSaveLoad.Money);
         Assert.Equal("100", Saved("Money"));
         Assert.Contains("MoneyText: 돈 : 100", Screen());
@@ -327,6 +342,11 @@ public class LobyTests : GameTest
 
         Assert.Contains("RankListText: 1. 구글 미로그인 : 8", Screen());
         Assert.Contains("MyRankText: 내 순위 : 1", Screen());
+
+        SaveServerStandIn.SaveServer.Down = true;
+        Do("UILoby.SetRank true");
+        Assert.Contains("MessageText: 제작자의 서버가 문제가 있는듯합니다", Screen());
+        Assert.DoesNotContain("WaitText", Screen());
     }
 
     [Fact]
