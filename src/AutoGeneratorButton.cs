@@ -35,9 +35,8 @@ public class AutoGeneratorButton : Singleton<AutoGeneratorButton>
         if (ManagerSaveLoad.AutoBoneGenerator == false)
         {
             TextObj.SetActive(true);
-            // StopCoroutine with a fresh enumerator does not stop the running one started by name;
-            // the loop ends on its own when the flag is false.
-            StopCoroutine(AutoGenerator());
+            // Stops the running loop by the name it was started with.
+            StopCoroutine("AutoGenerator");
             CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("AutoBoneGenerator", ManagerSaveLoad.AutoBoneGenerator + "");
             ReadyGazeImage.fillAmount = 0;
             ButtonImage.sprite = ReadySprite[0];

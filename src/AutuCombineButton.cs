@@ -20,7 +20,7 @@ public class AutuCombineButton : Singleton<AutuCombineButton>
 
     public void StartAutoGenerator()
     {
-        StartCoroutine("AutoGenerator");
+        StartCoroutine("SetAutoCombineCo");
     }
 
     public void ButtonAutoCombine()
@@ -34,7 +34,7 @@ public class AutuCombineButton : Singleton<AutuCombineButton>
         if (ManagerSaveLoad.AutoCombine == false)
         {
             TextObj.SetActive(true);
-            StopCoroutine(SetAutoCombineCo());
+            StopCoroutine("SetAutoCombineCo");
             CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetString("AutoCombine", ManagerSaveLoad.AutoCombine + "");
             ReadyGazeImage.fillAmount = 0;
             ButtonImage.sprite = ReadySprite[0];
@@ -50,7 +50,7 @@ public class AutuCombineButton : Singleton<AutuCombineButton>
             // GetAutoCombineTime, so the first period can differ from the rest.
             _timer = Singleton<CalculatorSCD>.Instance.GetAutoAttackTime(ManagerSaveLoad.PowerLevelCreateBone[8]);
             Debug.Log(_timer);
-            StartCoroutine(SetAutoCombineCo());
+            StartCoroutine("SetAutoCombineCo");
             ReadyGazeImage.color = new Color(1, 1, 1, 1);
         }
 

@@ -160,12 +160,13 @@ public class BoneLoby : MonoBehaviour
 
             }
 
-            // Dropping on an itemdelet object removes this bone; the loop and merge check still
-            // run this frame.
+            // Dropping on an itemdelet object removes this bone and ends the drop with no merge.
             if (c.gameObject.tag == "itemdelet")
             {
                 Destroy(this.gameObject);
                 Singleton<BoneCountLoby>.Instance.CountBoneDealy();
+                bonelist.Clear();
+                break;
             }
         }
 

@@ -292,7 +292,7 @@ public class LevelUpBoneUpgrade : MonoBehaviour
                 PriceText.text = string.Empty + CalculatorSCD.Instance.GetThousandCommaText(PayPrice) + string.Empty;
                 if (GetLevel == MaxLevel)
                 {
-                    InfoText.text = "데미지 증가률 \n" + (CalculatorSCD.Instance.GetDamagUpPersent(GetLevel) * 100f).ToString("N1");
+                    InfoText.text = "데미지 증가률 \n" + (CalculatorSCD.Instance.GetDamagUpPersent(GetLevel) * 100f).ToString("N1") + "%";
                     PriceText.text = "업글 완료 ";
                 }
                 break;
@@ -341,7 +341,7 @@ public class LevelUpBoneUpgrade : MonoBehaviour
                 }
                 break;
             case LevelUpBone.BonePowerCriDamageRuby:
-                LevelText.text = GetLevel + string.Empty;
+                LevelText.text = "+" + GetLevel + string.Empty;
                 InfoText.text = "크리티컬 데미지 : \n" + (CalculatorSCD.Instance.GetCriDamageRuby(GetLevel) * 100f).ToString("N1") + "%" + "->"
                                              + (CalculatorSCD.Instance.GetCriDamageRuby(GetLevel + 1) * 100f).ToString("N1") + "%";
                 PriceText.text = string.Empty + CalculatorSCD.Instance.GetThousandCommaText(PayPrice) + string.Empty;

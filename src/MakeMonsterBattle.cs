@@ -84,9 +84,9 @@ public class MakeMonsterBattle : Singleton<MakeMonsterBattle>
     {
         // Every index shifts the monster 30 units left of the spawner.
         GameObject enemy = Instantiate(monster, transform.position  - new Vector3(num * 30 , 0 ,0), Quaternion.identity);
-        enemy.GetComponent<RectTransform>().SetSiblingIndex(num);
-        Enemies.Add(enemy);
         enemy.transform.SetParent(this.transform);
+        Enemies.Add(enemy);
+        enemy.GetComponent<RectTransform>().SetSiblingIndex(num);
     }
 
     public void MakeMonsterMove(GameObject monster)

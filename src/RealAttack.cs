@@ -34,9 +34,8 @@ public class RealAttack : MonoBehaviour
         if (num2 > 0)
         {
             int criPersent = Random.Range(0, 100);
-            // The roll is 0 to 99 and the test is inclusive, so a chance of 10 crits on 11 of 100
-            // rolls.
-            if (criPersent <= GetComponent<SetSwordStat>().GetCriPersent())
+            // The roll is 0 to 99, so a chance of 10 crits on 10 of 100 rolls.
+            if (criPersent < GetComponent<SetSwordStat>().GetCriPersent())
             {
                 Singleton<MakeTakeEffect>.Instance.TakeEffect(accurancyAttack, true);
                 Debug.Log("크리");
@@ -76,9 +75,8 @@ public class RealAttack : MonoBehaviour
     public void CalcuAttackNum()
     {
         int maxAttackcount = Random.Range(0, 100);
-        // The cast applies before the multiply; artifact level 20 gives 1, so rolls 0 and 1 keep
-        // the use.
-        if (maxAttackcount <= (int)ManagerSaveLoad.ArtifactLevel[5]*0.05f)
+        // The cast applies before the multiply; artifact level 20 gives 1, so roll 0 keeps the use.
+        if (maxAttackcount < (int)ManagerSaveLoad.ArtifactLevel[5]*0.05f)
         {
 
         }
