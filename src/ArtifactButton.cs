@@ -37,8 +37,8 @@ public class ArtifactButton : MonoBehaviour
         artSprite = ArtifactObj.Image;
         artiNum = ArtifactObj.artiNum;
         // artiNum indexes the saved level table directly, so it must be within
-        // ManagerSaveLoad.ArtifactLevel's bounds; the stored value is cast to int.
-        artiLevel = (int)ManagerSaveLoad.ArtifactLevel[artiNum];
+        // ManagerSaveLoad.ArtifactLevel's bounds.
+        artiLevel = ManagerSaveLoad.ArtifactLevel[artiNum];
         title = ArtifactObj.title;
         des = ArtifactObj.des;
         totalDes = des;

@@ -19,7 +19,7 @@ public class AttackButtonAdd : Singleton<AttackButtonAdd>
     public void MakeAttackButton(GameObject swrodObj)
     {
         // Without SetBone, the new button keeps whatever stats the prefab already carries.
-        GameObject temp_btn = Instantiate(swrodObj) as GameObject;
+        GameObject temp_btn = Instantiate(swrodObj);
         // SetParent with no second argument keeps world position, so the layout under _content
         // decides where the button sits.
         temp_btn.transform.SetParent(_content);
@@ -32,7 +32,7 @@ public class AttackButtonAdd : Singleton<AttackButtonAdd>
     /// <param name="bone">생성하는 뼈에 설정할 스텟 정보</param>
     public void MakeAttackButton(GameObject swrodObj, BoneStat bone)
     {
-        GameObject temp_btn = Instantiate(swrodObj) as GameObject;
+        GameObject temp_btn = Instantiate(swrodObj);
         temp_btn.GetComponent<SetSwordStat>().SetBone(bone);
         temp_btn.transform.SetParent(_content);
     }

@@ -21,7 +21,7 @@ public class BoneTypeUpgradeButton : MonoBehaviour
 
 
         // Clamp a stored level above the cap back to 99 so the max-level branches below behave.
-        if ((int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum] >= 99)
+        if (ManagerSaveLoad.TypeLevelBone[BoneTypeNum] >= 99)
         {
             ManagerSaveLoad.TypeLevelBone[BoneTypeNum] = 99;
 
@@ -55,33 +55,33 @@ public class BoneTypeUpgradeButton : MonoBehaviour
         // Damage scales linearly with level: base damage times (level + 1). With base 10 at level
         // 4 this shows 50->60.
         BoneTypeNumText.text = "검 공격력 :" + Singleton<CalculatorSCD>.Instance.GetThousandCommaText
-                            (Singleton<CalculatorSCD>.Instance.GetDamageNum(BoneTypeNum + 1) * (1 + (int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum]))
+                            (Singleton<CalculatorSCD>.Instance.GetDamageNum(BoneTypeNum + 1) * (1 + ManagerSaveLoad.TypeLevelBone[BoneTypeNum]))
                             + "->"
                             + Singleton<CalculatorSCD>.Instance.GetThousandCommaText
-                            (Singleton<CalculatorSCD>.Instance.GetDamageNum(BoneTypeNum + 1) * (1 + (int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum] + 1));
+                            (Singleton<CalculatorSCD>.Instance.GetDamageNum(BoneTypeNum + 1) * (1 + ManagerSaveLoad.TypeLevelBone[BoneTypeNum] + 1));
 
 
-        AttackNumText.text = "공격횟수 " + Singleton<CalculatorSCD>.Instance.GetMaxAttackNum((int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum])
+        AttackNumText.text = "공격횟수 " + Singleton<CalculatorSCD>.Instance.GetMaxAttackNum(ManagerSaveLoad.TypeLevelBone[BoneTypeNum])
                              + "->"
-                             + Singleton<CalculatorSCD>.Instance.GetMaxAttackNum((int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum] + 1);
+                             + Singleton<CalculatorSCD>.Instance.GetMaxAttackNum(ManagerSaveLoad.TypeLevelBone[BoneTypeNum] + 1);
 
         // Stored level is zero-based; the label shows it plus one, so level 0 reads "+1".
-        BoneLevelText.text = "+" + ((int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum] + 1);
+        BoneLevelText.text = "+" + (ManagerSaveLoad.TypeLevelBone[BoneTypeNum] + 1);
 
         BoneUpgradeMoneyText.text = string.Empty + Singleton<CalculatorSCD>.Instance.GetThousandCommaText(GetMoney()) + string.Empty;
 
 
         // At the cap there is no next level, so the "->" previews are replaced with current values
         // only.
-        if ((int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum] >= 99)
+        if (ManagerSaveLoad.TypeLevelBone[BoneTypeNum] >= 99)
         {
             BoneUpgradeMoneyText.text = "업글 완료";
 
             BoneTypeNumText.text = "검 공격력 :" + Singleton<CalculatorSCD>.Instance.GetThousandCommaText
-                            (Singleton<CalculatorSCD>.Instance.GetDamageNum(BoneTypeNum + 1) * (1 + (int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum]));
+                            (Singleton<CalculatorSCD>.Instance.GetDamageNum(BoneTypeNum + 1) * (1 + ManagerSaveLoad.TypeLevelBone[BoneTypeNum]));
 
 
-            AttackNumText.text = "공격횟수 " + Singleton<CalculatorSCD>.Instance.GetMaxAttackNum((int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum]);
+            AttackNumText.text = "공격횟수 " + Singleton<CalculatorSCD>.Instance.GetMaxAttackNum(ManagerSaveLoad.TypeLevelBone[BoneTypeNum]);
 
 
         }
@@ -96,14 +96,14 @@ public class BoneTypeUpgradeButton : MonoBehaviour
     public int GetMoney()
     {
 
-        return Singleton<CalculatorSCD>.Instance.GetTypeMoney(BoneTypeNum) * ((int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum] + 1);
+        return Singleton<CalculatorSCD>.Instance.GetTypeMoney(BoneTypeNum) * (ManagerSaveLoad.TypeLevelBone[BoneTypeNum] + 1);
     }
     
     public void ButtonUpgradeTypeLevel()
     {
         // Both conditions are checked here; the else branches below report whichever one failed,
         // money first.
-        if ((double)ManagerSaveLoad.Money >= GetMoney() && ((int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum] < 99))
+        if (ManagerSaveLoad.Money >= GetMoney() && (ManagerSaveLoad.TypeLevelBone[BoneTypeNum] < 99))
         {
 
             Singleton<ManagerEffectSound>.Instance.PlayGoodSound();
@@ -118,13 +118,13 @@ public class BoneTypeUpgradeButton : MonoBehaviour
             // Redraw after the level change so texts and next cost reflect the new level.
             SetBone(bone);
         }
-        else if ((double)ManagerSaveLoad.Money < GetMoney())
+        else if (ManagerSaveLoad.Money < GetMoney())
         {
             Singleton<ManagerEffectSound>.Instance.PlayFailSound();
             Singleton<MsgBox>.Instance.MsgShow(Singleton<MsgBox>.Instance.NeedMoney); 
             Debug.Log("you need money");
         }
-        else if ((int)ManagerSaveLoad.TypeLevelBone[BoneTypeNum] >= 99)
+        else if (ManagerSaveLoad.TypeLevelBone[BoneTypeNum] >= 99)
         {
             Singleton<ManagerEffectSound>.Instance.PlayFailSound();
             Singleton<MsgBox>.Instance.MsgShow("최고레벨입니다");

@@ -20,7 +20,7 @@ public class BookBoneButton : MonoBehaviour
         NameText.text = bone.name;
 
         // Unlocked when BoneMaxLevel equals BoneNum, so number 0 is always open.
-        if((int)ManagerSaveLoad.BoneMaxLevel < boneNum)
+        if(ManagerSaveLoad.BoneMaxLevel < boneNum)
         {
 
             LockButton.SetActive(true);

@@ -24,7 +24,7 @@ public class BookMonsterButton : MonoBehaviour
 
         // Locked while MaxStage + 1 <= StageNumShow, i.e. unlocked only when MaxStage >=
         // StageNumShow.
-        if ((int)ManagerSaveLoad.MaxStage + 1 <= ShowStageNum)
+        if (ManagerSaveLoad.MaxStage + 1 <= ShowStageNum)
         {
 
             LockButton.SetActive(true);

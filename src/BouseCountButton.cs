@@ -63,7 +63,7 @@ public class BouseCountButton : MonoBehaviour
         countText.text = ManagerSaveLoad.NumFreeBouseCheck[bouseNum] + "/" + maxCount;
 
         // Fill is count / max, e.g. 3 of 10 gives 0.3; above max it exceeds 1.
-        countImage.fillAmount = ((float)ManagerSaveLoad.NumFreeBouseCheck[bouseNum] / maxCount);
+        countImage.fillAmount = (ManagerSaveLoad.NumFreeBouseCheck[bouseNum] / maxCount);
 
 
         if(bouse.AutoChangeText)
@@ -97,7 +97,7 @@ public class BouseCountButton : MonoBehaviour
     public void GetRuby()
     {
 
-        if ((float)ManagerSaveLoad.NumFreeBouseCheck[bouseNum] >= maxCount)
+        if (ManagerSaveLoad.NumFreeBouseCheck[bouseNum] >= maxCount)
         {
             Singleton<MakeMoneyMove>.Instance.MakeRuby(RubyStartTr);
             Singleton<ManagerEffectSound>.Instance.PlayGoodSound();
@@ -112,7 +112,7 @@ public class BouseCountButton : MonoBehaviour
             // polling coroutine.
             SetBouse(bouseObj);
 
-            countImage.fillAmount = ((float)ManagerSaveLoad.NumFreeBouseCheck[bouseNum] / maxCount);
+            countImage.fillAmount = (ManagerSaveLoad.NumFreeBouseCheck[bouseNum] / maxCount);
 
             Singleton<ManagerSaveLoad>.Instance.SaveData();
         }

@@ -160,7 +160,7 @@ public class CalculatorSCD : Singleton<CalculatorSCD>
     public float GetAutoAttackTime(int num)
     {
         // The bonus level is doubled into a percent cut: num 3 with bonus 5 gives 30 × 0.9 = 27.
-        return (33 - num)*(1f-GetAutoAttackBouse((int)ManagerSaveLoad.PowerLevelAutoAttackBouse)*0.01f);
+        return (33 - num)*(1f-GetAutoAttackBouse(ManagerSaveLoad.PowerLevelAutoAttackBouse)*0.01f);
     }
 
     public float GetAutoAttackShowTime(int num)

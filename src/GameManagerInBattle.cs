@@ -141,7 +141,7 @@ public class GameManagerInBattle : Singleton<GameManagerInBattle>
 
                 // MaxStage is only raised, never lowered. It is written at once as a string under
                 // the "MaxStage" key.
-                if (StageNum >= (int)ManagerSaveLoad.MaxStage)
+                if (StageNum >= ManagerSaveLoad.MaxStage)
                 {
                     ManagerSaveLoad.MaxStage = StageNum;
                     ObscuredPrefs.SetString("MaxStage", ManagerSaveLoad.MaxStage + string.Empty);
@@ -149,7 +149,7 @@ public class GameManagerInBattle : Singleton<GameManagerInBattle>
 
                 // Unlocks the first boss once MaxStage is 50 or more. The flag check means this
                 // save happens only once.
-                if ((int)ManagerSaveLoad.MaxStage >= 50 && !ManagerSaveLoad.BossCanEnter[0])
+                if (ManagerSaveLoad.MaxStage >= 50 && !ManagerSaveLoad.BossCanEnter[0])
                 {
                     ManagerSaveLoad.BossCanEnter[0] = true;
                     Singleton<ManagerSaveLoad>.Instance.SaveData();
@@ -157,19 +157,19 @@ public class GameManagerInBattle : Singleton<GameManagerInBattle>
 
                 // These are exact matches, so a story opens only on the clear that lands MaxStage
                 // on that stage. At most one opens per clear.
-                if ((int)ManagerSaveLoad.MaxStage == 101 && !ManagerSaveLoad.storyOpen[4])
+                if (ManagerSaveLoad.MaxStage == 101 && !ManagerSaveLoad.storyOpen[4])
                 {
                     Singleton<MsgBox>.Instance.OpenStory(4);
                 }
-                else if ((int)ManagerSaveLoad.MaxStage == 201 && !ManagerSaveLoad.storyOpen[5])
+                else if (ManagerSaveLoad.MaxStage == 201 && !ManagerSaveLoad.storyOpen[5])
                 {
                     Singleton<MsgBox>.Instance.OpenStory(5);
                 }
-                else if ((int)ManagerSaveLoad.MaxStage == 301 && !ManagerSaveLoad.storyOpen[6])
+                else if (ManagerSaveLoad.MaxStage == 301 && !ManagerSaveLoad.storyOpen[6])
                 {
                     Singleton<MsgBox>.Instance.OpenStory(6);
                 }
-                else if ((int)ManagerSaveLoad.MaxStage == 400 && !ManagerSaveLoad.storyOpen[7])
+                else if (ManagerSaveLoad.MaxStage == 400 && !ManagerSaveLoad.storyOpen[7])
                 {
                     Singleton<MsgBox>.Instance.OpenStory(7);
                 }

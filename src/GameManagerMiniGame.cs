@@ -39,7 +39,7 @@ public class GameManagerMiniGame : Singleton<GameManagerMiniGame>
         // drawn.
         GameManagerMiniGame.HitNumber = 0;
         HitTextShow();
-        boneMaxLevel = (int)ManagerSaveLoad.BoneMaxLevel;
+        boneMaxLevel = ManagerSaveLoad.BoneMaxLevel;
         Debug.Log(boneMaxLevel + "맥스 레벨");
         ManagerSaveLoad.nowPlace = NowPlace.MiniGame;
         GameOver = false;

@@ -19,8 +19,7 @@ public class LevelUpBoneDamageRuby : MonoBehaviour
     {
         if (ManagerSaveLoad.Ruby >= Singleton<CalculatorSCD>.Instance.GetUpgradeRuby(ManagerSaveLoad.PowerLevelDamageRuby))
         {
-            // Cast to float to match the gem balance type; large costs can lose precision.
-            ManagerSaveLoad.Ruby -= (float)Singleton<CalculatorSCD>.Instance.GetUpgradeRuby(ManagerSaveLoad.PowerLevelDamageRuby);
+            ManagerSaveLoad.Ruby -= Singleton<CalculatorSCD>.Instance.GetUpgradeRuby(ManagerSaveLoad.PowerLevelDamageRuby);
             ManagerSaveLoad.PowerLevelDamageRuby += 1;
             Singleton<ManagerSaveLoad>.Instance.SaveData();
             ButtonUIReset();

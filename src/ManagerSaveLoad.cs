@@ -167,9 +167,8 @@ public class ManagerSaveLoad : Singleton<ManagerSaveLoad>
     public void MappingCloudSaveToLocal(JsonData SaveDataJson)
     {
         Money = double.Parse(SaveDataJson["Money"].ToString());
-        // The value is parsed as a whole number before the cast, so the stored Ruby text must have
-        // no decimal part.
-        Ruby = (float)int.Parse(SaveDataJson["Ruby"].ToString());
+        // The value is parsed as a whole number, so the stored Ruby text must have no decimal part.
+        Ruby = int.Parse(SaveDataJson["Ruby"].ToString());
         AutoBoneGenerator = bool.Parse(SaveDataJson["AutoBoneGenerator"].ToString());
         AutoCombine = bool.Parse(SaveDataJson["AutoCombine"].ToString());
         AutoAttack = bool.Parse(SaveDataJson["AutoAttack"].ToString());
@@ -239,7 +238,7 @@ public class ManagerSaveLoad : Singleton<ManagerSaveLoad>
 
         rubyYoubuy = float.Parse(SaveDataJson["rubyYoubuy"].ToString());
         rubyYouget = float.Parse(SaveDataJson["rubyYouget"].ToString());
-        rubyYouUse = (float)int.Parse(SaveDataJson["rubyYouUse"].ToString());
+        rubyYouUse = int.Parse(SaveDataJson["rubyYouUse"].ToString());
         PlayerShowID = SaveDataJson["PlayerShowID"].ToString();
         // The local save is written before the scene change so the lobby reads the loaded values
         // from storage. SaveData leaves out play time, cooldowns and the ID, so they are written here.

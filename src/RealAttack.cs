@@ -12,7 +12,7 @@ public class RealAttack : MonoBehaviour
     public void SetInit(int _value)
     {
         // Uses come from the bone's type level: 3 plus (level + 1) / 25, so level 24 gives 4.
-        MaxNum = Singleton<CalculatorSCD>.Instance.GetMaxAttackNum((int)ManagerSaveLoad.TypeLevelBone[_value]);
+        MaxNum = Singleton<CalculatorSCD>.Instance.GetMaxAttackNum(ManagerSaveLoad.TypeLevelBone[_value]);
         AttackNum = MaxNum;
         SwordNum = _value;
 
@@ -75,8 +75,8 @@ public class RealAttack : MonoBehaviour
     public void CalcuAttackNum()
     {
         int maxAttackcount = Random.Range(0, 100);
-        // The cast applies before the multiply; artifact level 20 gives 1, so roll 0 keeps the use.
-        if (maxAttackcount < (int)ManagerSaveLoad.ArtifactLevel[5]*0.05f)
+        // The chance is the artifact level times 0.05: level 20 gives 1, so roll 0 keeps the use.
+        if (maxAttackcount < ManagerSaveLoad.ArtifactLevel[5]*0.05f)
         {
 
         }

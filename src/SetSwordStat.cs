@@ -32,15 +32,15 @@ public class SetSwordStat : MonoBehaviour
     public float GetDamage()
     {
         // Base is the tier damage times (1 + type level); swordNum 3 at level 2 gives 7 × 3 = 21.
-        float num = Singleton<CalculatorSCD>.Instance.GetDamageNum(swordNum + 1) * (1 + (int)ManagerSaveLoad.TypeLevelBone[swordNum]);
+        float num = Singleton<CalculatorSCD>.Instance.GetDamageNum(swordNum + 1) * (1 + ManagerSaveLoad.TypeLevelBone[swordNum]);
 
-        float damageupnumGold = num * Singleton<CalculatorSCD>.Instance.GetDamagUpPersent((int)ManagerSaveLoad.PowerLevelDamage);
-        float damageupnumRuby = num * Singleton<CalculatorSCD>.Instance.GetDamagUpPersentRuby((int)ManagerSaveLoad.PowerLevelDamageRuby);
+        float damageupnumGold = num * Singleton<CalculatorSCD>.Instance.GetDamagUpPersent(ManagerSaveLoad.PowerLevelDamage);
+        float damageupnumRuby = num * Singleton<CalculatorSCD>.Instance.GetDamagUpPersentRuby(ManagerSaveLoad.PowerLevelDamageRuby);
 
         // Every bonus is a share of the same base and is added, not compounded; artifact level 4
         // adds 20%.
-        float damageUpnumArtifact1 = num * Singleton<CalculatorSCD>.Instance.GetBousePersent((int)ManagerSaveLoad.ArtifactLevel[0], 5);
-        float damageUpnumArtifact2 = num * Singleton<CalculatorSCD>.Instance.GetBousePersent((int)ManagerSaveLoad.ArtifactLevel[3], 5);
+        float damageUpnumArtifact1 = num * Singleton<CalculatorSCD>.Instance.GetBousePersent(ManagerSaveLoad.ArtifactLevel[0], 5);
+        float damageUpnumArtifact2 = num * Singleton<CalculatorSCD>.Instance.GetBousePersent(ManagerSaveLoad.ArtifactLevel[3], 5);
 
         float damageAll = num + damageupnumGold + damageupnumRuby + damageUpnumArtifact1 + damageUpnumArtifact2;
         float damageAllRound = Singleton<CalculatorSCD>.Instance.GetRound(damageAll);
@@ -50,9 +50,9 @@ public class SetSwordStat : MonoBehaviour
     {
         // Fractions are summed, then turned into a percent: gold 10 plus ruby 5 gives 0.05 + 0.05,
         // so 10.
-        float criPesentNum = (Singleton<CalculatorSCD>.Instance.GetCriPersentGold((int)ManagerSaveLoad.PowerLevelCriPersent) +
-            Singleton<CalculatorSCD>.Instance.GetCriPersentRuby((int)ManagerSaveLoad.PowerLevelCriPersentRuby)+
-            Singleton<CalculatorSCD>.Instance.GetBousePersent((int)ManagerSaveLoad.ArtifactLevel[4], 1))*100;
+        float criPesentNum = (Singleton<CalculatorSCD>.Instance.GetCriPersentGold(ManagerSaveLoad.PowerLevelCriPersent) +
+            Singleton<CalculatorSCD>.Instance.GetCriPersentRuby(ManagerSaveLoad.PowerLevelCriPersentRuby)+
+            Singleton<CalculatorSCD>.Instance.GetBousePersent(ManagerSaveLoad.ArtifactLevel[4], 1))*100;
         criPesentNum = Singleton<CalculatorSCD>.Instance.GetRound(criPesentNum);
         return criPesentNum;
     }
@@ -60,9 +60,9 @@ public class SetSwordStat : MonoBehaviour
     {
         float num = GetDamage();
         float num1 = GetDamage() * 0.5f;
-        float num2 = num * Singleton<CalculatorSCD>.Instance.GetCriDamageGold((int)ManagerSaveLoad.PowerLevelCriDamage);
-        float num3 = num * Singleton<CalculatorSCD>.Instance.GetCriDamageRuby((int)ManagerSaveLoad.PowerLevelCriDamageRuby);
-        float num4 = num * Singleton<CalculatorSCD>.Instance.GetBousePersent((int)ManagerSaveLoad.ArtifactLevel[2], 10);
+        float num2 = num * Singleton<CalculatorSCD>.Instance.GetCriDamageGold(ManagerSaveLoad.PowerLevelCriDamage);
+        float num3 = num * Singleton<CalculatorSCD>.Instance.GetCriDamageRuby(ManagerSaveLoad.PowerLevelCriDamageRuby);
+        float num4 = num * Singleton<CalculatorSCD>.Instance.GetBousePersent(ManagerSaveLoad.ArtifactLevel[2], 10);
 
         // Crit is 1.5× base plus bonuses of base; base 100 with crit gold level 4 gives 100 + 50 +
         // 20 = 170.
@@ -72,12 +72,12 @@ public class SetSwordStat : MonoBehaviour
     }
     public int GetMaxAttack()
     {
-        return Singleton<CalculatorSCD>.Instance.GetMaxAttackNum((int)ManagerSaveLoad.TypeLevelBone[swordNum]);
+        return Singleton<CalculatorSCD>.Instance.GetMaxAttackNum(ManagerSaveLoad.TypeLevelBone[swordNum]);
 
     }
     public void ClickMotion()
     {
-        GameObject obj1 = (GameObject)Instantiate(boneImageObj, transform.position, Quaternion.identity);
+        GameObject obj1 = Instantiate(boneImageObj, transform.position, Quaternion.identity);
         obj1.transform.SetParent(Singleton<BoneToGo>.Instance.GetTransform());
         Sequence seq = DOTween.Sequence();
 

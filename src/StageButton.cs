@@ -55,7 +55,7 @@ public class StageButton : MonoBehaviour
     {
 
         // Stages up to and including MaxStage are open.
-        if((int)ManagerSaveLoad.MaxStage >= StageNum)
+        if(ManagerSaveLoad.MaxStage >= StageNum)
         {
             LockObj.SetActive(false);
         }

@@ -41,7 +41,7 @@ public class SummonBoneLoby : Singleton<SummonBoneLoby>
     public Vector3 SetFirstPositionSummon(int num)
     {
         int y = num / 10;
-        int x = (int)(num%10f);
+        int x = num % 10;
         PositionStart.x = 160 + x * 40;
         PositionStart.y = -65 * y + 300+620;
         PositionStart.z = 0;

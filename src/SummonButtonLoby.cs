@@ -27,13 +27,13 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
     {
         // Free chance as a percent on the same 0..100 scale as the roll below. For example, level
         // 20 gives 10, which is about a 10% chance.
-        return (int)ManagerSaveLoad.PowerLevelCreateBone[9] * .5f;
+        return ManagerSaveLoad.PowerLevelCreateBone[9] * .5f;
     }
     public void SummonLoby()
     {
         // Both a charge and room under the lobby bone cap are needed. When both fail, the
         // out-of-charges message wins.
-        if (MaxNumToCreate > 0 && BoneCountLoby.BoneCount < Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNum((int)ManagerSaveLoad.PowerLevelCreateBone[0]))
+        if (MaxNumToCreate > 0 && BoneCountLoby.BoneCount < Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNum(ManagerSaveLoad.PowerLevelCreateBone[0]))
         {
             Singleton<ManagerSaveLoad>.Instance.SummonBouse();
 
@@ -62,11 +62,11 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
 
             // BoneMaxLevel only rises, so the new-bone popup shows the first time each level is
             // reached. Levels 5, 10, 15 and 20 get the message that points to the production tab.
-            if((int)ManagerSaveLoad.BoneMaxLevel < num)
+            if(ManagerSaveLoad.BoneMaxLevel < num)
             {
                 ManagerSaveLoad.BoneMaxLevel = num;
                 string text;
-                if ((int)ManagerSaveLoad.BoneMaxLevel == 5 || (int)ManagerSaveLoad.BoneMaxLevel == 10||(int)ManagerSaveLoad.BoneMaxLevel == 15||(int)ManagerSaveLoad.BoneMaxLevel == 20)
+                if (ManagerSaveLoad.BoneMaxLevel == 5 || ManagerSaveLoad.BoneMaxLevel == 10||ManagerSaveLoad.BoneMaxLevel == 15||ManagerSaveLoad.BoneMaxLevel == 20)
                 {
                     text = "새로운 강화법을 찾으셨습니다. 생산 탭을 눌러 확인해 주세요";
                 }
@@ -88,7 +88,7 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
         {
             Singleton<MsgBox>.Instance.MsgShow(Singleton<MsgBox>.Instance.NeedBone);
         }
-        else if(BoneCountLoby.BoneCount >= Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNum((int)ManagerSaveLoad.PowerLevelCreateBone[0]))
+        else if(BoneCountLoby.BoneCount >= Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNum(ManagerSaveLoad.PowerLevelCreateBone[0]))
         {
             Singleton<MsgBox>.Instance.MsgShow(Singleton<MsgBox>.Instance.NeedMaxBone);
         }
@@ -107,7 +107,7 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
     public void SummonLobyForAuto()
     {
      
-        if (MaxNumToCreate > 0 && BoneCountLoby.BoneCount < Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNum((int)ManagerSaveLoad.PowerLevelCreateBone[0]))
+        if (MaxNumToCreate > 0 && BoneCountLoby.BoneCount < Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNum(ManagerSaveLoad.PowerLevelCreateBone[0]))
         {
             Singleton<ManagerSaveLoad>.Instance.SummonBouse();
 
@@ -120,11 +120,11 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
             ObscuredPrefs.SetString("MaxNumToCreate", MaxNumToCreate + string.Empty);
             int num = GetChanceUpgrade();
             Singleton<SummonBoneLoby>.Instance.SummonMove(Singleton<ListBoneLoby>.Instance.BonePrefab, Singleton<SummonBoneLoby>.Instance.SetPositionSummon(), Singleton<ListBoneLoby>.Instance.ListBoneStat[num]);
-            if ((int)ManagerSaveLoad.BoneMaxLevel < num)
+            if (ManagerSaveLoad.BoneMaxLevel < num)
             {
                 ManagerSaveLoad.BoneMaxLevel = num;
                 string text;
-                if ((int)ManagerSaveLoad.BoneMaxLevel == 5 || (int)ManagerSaveLoad.BoneMaxLevel == 10 || (int)ManagerSaveLoad.BoneMaxLevel == 15 || (int)ManagerSaveLoad.BoneMaxLevel == 20)
+                if (ManagerSaveLoad.BoneMaxLevel == 5 || ManagerSaveLoad.BoneMaxLevel == 10 || ManagerSaveLoad.BoneMaxLevel == 15 || ManagerSaveLoad.BoneMaxLevel == 20)
                 {
                     text = "새로운 강화법을 찾으셨습니다. 생산 탭을 눌러 확인해 주세요";
                 }
@@ -148,7 +148,7 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
         {
             
         }
-        else if (BoneCountLoby.BoneCount >= Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNum((int)ManagerSaveLoad.PowerLevelCreateBone[0]))
+        else if (BoneCountLoby.BoneCount >= Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNum(ManagerSaveLoad.PowerLevelCreateBone[0]))
         {
            
         }
@@ -198,7 +198,7 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
         // The int overload returns 0..99, so a chance of 0.25 becomes 25, and rolls 0..24 succeed:
         // 25%. A chance of 0 never succeeds, and 1 or more always does.
         float ranNum = UnityEngine.Random.Range(0, 100);
-        float Getpersent = Singleton<CalculatorSCD>.Instance.GetPersentBoneLevelUp((int)ManagerSaveLoad.PowerLevelCreateBone[num]) * 100;
+        float Getpersent = Singleton<CalculatorSCD>.Instance.GetPersentBoneLevelUp(ManagerSaveLoad.PowerLevelCreateBone[num]) * 100;
         if (ranNum < Getpersent)
         {
             return true;
@@ -211,7 +211,7 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
     public bool GetArtiBoolBoneUpgrade(int num)
     {
         float ranNum = UnityEngine.Random.Range(0, 100);
-        float Getpersent = Singleton<CalculatorSCD>.Instance.GetPersentArtiBoneLevelUp((int)ManagerSaveLoad.ArtifactLevel[num]) * 100;
+        float Getpersent = Singleton<CalculatorSCD>.Instance.GetPersentArtiBoneLevelUp(ManagerSaveLoad.ArtifactLevel[num]) * 100;
         if (ranNum < Getpersent)
         {
             return true;
@@ -223,7 +223,7 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
     }
     private void Start()
     {
-        _timer = Singleton<CalculatorSCD>.Instance.GetBoneCreateLevelTimeCreate((int)ManagerSaveLoad.PowerLevelCreateBone[1]);
+        _timer = Singleton<CalculatorSCD>.Instance.GetBoneCreateLevelTimeCreate(ManagerSaveLoad.PowerLevelCreateBone[1]);
         // With no saved value, play starts with 5 charges.
         MaxNumToCreate = int.Parse(ObscuredPrefs.GetString("MaxNumToCreate", 5 + string.Empty));
         if (MaxNumToCreate == 0)
@@ -240,7 +240,7 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
     }
     public void UIReset()
     {
-        NumText.text = MaxNumToCreate + "/" +Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNumCreate((int)ManagerSaveLoad.PowerLevelCreateBone[2]);
+        NumText.text = MaxNumToCreate + "/" +Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNumCreate(ManagerSaveLoad.PowerLevelCreateBone[2]);
     }
 
     /// <summary>
@@ -252,23 +252,23 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
     {
         while (true) {
             yield return new WaitForSeconds(0.1f);
-            if (MaxNumToCreate == Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNumCreate((int)ManagerSaveLoad.PowerLevelCreateBone[2]))
+            if (MaxNumToCreate == Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNumCreate(ManagerSaveLoad.PowerLevelCreateBone[2]))
             {
                 _buffImage.fillAmount = 1f;
             }
             else if (_timer < 0)
             {
 
-                _timer = Singleton<CalculatorSCD>.Instance.GetBoneCreateLevelTimeCreate((int)ManagerSaveLoad.PowerLevelCreateBone[1]);
+                _timer = Singleton<CalculatorSCD>.Instance.GetBoneCreateLevelTimeCreate(ManagerSaveLoad.PowerLevelCreateBone[1]);
 
-                if (MaxNumToCreate < Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNumCreate((int)ManagerSaveLoad.PowerLevelCreateBone[2]))
+                if (MaxNumToCreate < Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNumCreate(ManagerSaveLoad.PowerLevelCreateBone[2]))
                 {
                     MaxNumToCreate++;
                     animator.SetBool("Zero", false);
 
 
                     // The full-lobby notice is shown only while in battle.
-                    if (MaxNumToCreate == Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNumCreate((int)ManagerSaveLoad.PowerLevelCreateBone[2]) && ManagerSaveLoad.nowPlace == NowPlace.InBattle)
+                    if (MaxNumToCreate == Singleton<CalculatorSCD>.Instance.GetBoneCreateMaxNumCreate(ManagerSaveLoad.PowerLevelCreateBone[2]) && ManagerSaveLoad.nowPlace == NowPlace.InBattle)
                     {
                         Singleton<MsgBox>.Instance.MsgShow("로비에 뼈가 가득찻습니다.");
                     }
@@ -285,7 +285,7 @@ public class SummonButtonLoby : Singleton<SummonButtonLoby>
             {
                 _timer -= 0.1f;
                 // Timer 3 of 3 gives 0 fill; timer 0 gives a full bar.
-                _buffImage.fillAmount = 1 - (_timer / Singleton<CalculatorSCD>.Instance.GetBoneCreateLevelTimeCreate((int)ManagerSaveLoad.PowerLevelCreateBone[1]));
+                _buffImage.fillAmount = 1 - (_timer / Singleton<CalculatorSCD>.Instance.GetBoneCreateLevelTimeCreate(ManagerSaveLoad.PowerLevelCreateBone[1]));
             }
         }
         
