@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Asset data for a boss stage with its timer value and related boss entries.
 /// </summary>
-[CreateAssetMenuAttribute(fileName = "BossStageObj", menuName = "BossStageObj")]
+[CreateAssetMenu(fileName = "BossStageObj", menuName = "BossStageObj")]
 public class BossStageObj : ScriptableObject
 {
     public Sprite StageImage;

@@ -191,7 +191,7 @@ public class ManagerSaveLoad : Singleton<ManagerSaveLoad>
 
         for (int i = 0; i < SaveDataJson["BoneNum"].Count; i++)
         {
-            BoneNum[i] = int.Parse(SaveDataJson["BoneNum"][i].ToString()); ;
+            BoneNum[i] = int.Parse(SaveDataJson["BoneNum"][i].ToString());
         }
         for (int i = 0; i < SaveDataJson["TypeLevelBone"].Count; i++)
         {
@@ -199,20 +199,20 @@ public class ManagerSaveLoad : Singleton<ManagerSaveLoad>
         }
         for (int i = 0; i < SaveDataJson["TypeGetBone"].Count; i++)
         {
-            TypeGetBone[i] = bool.Parse(SaveDataJson["TypeGetBone"][i].ToString()); ;
+            TypeGetBone[i] = bool.Parse(SaveDataJson["TypeGetBone"][i].ToString());
         }
 
         for (int i = 0; i < SaveDataJson["GetFirstBouseRuby"].Count; i++)
         {
-            GetFirstBouseRuby[i] = bool.Parse(SaveDataJson["GetFirstBouseRuby"][i].ToString()); ;
+            GetFirstBouseRuby[i] = bool.Parse(SaveDataJson["GetFirstBouseRuby"][i].ToString());
         }
         for (int i = 0; i < SaveDataJson["NumFreeBouseCheck"].Count; i++)
         {
-            NumFreeBouseCheck[i] = float.Parse(SaveDataJson["NumFreeBouseCheck"][i].ToString()); ;
+            NumFreeBouseCheck[i] = float.Parse(SaveDataJson["NumFreeBouseCheck"][i].ToString());
         }
         for (int i = 0; i < SaveDataJson["EnterCoolTime"].Count; i++)
         {
-            EnterCoolTime[i] = float.Parse(SaveDataJson["EnterCoolTime"][i].ToString()); ;
+            EnterCoolTime[i] = float.Parse(SaveDataJson["EnterCoolTime"][i].ToString());
         }
         PlayTime = float.Parse(SaveDataJson["PlayTime"].ToString());
         PowerLevelDamage = int.Parse(SaveDataJson["PowerLevelDamage"].ToString());
