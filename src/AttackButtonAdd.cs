@@ -15,11 +15,11 @@ public class AttackButtonAdd : Singleton<AttackButtonAdd>
     ///<summary>
     /// (인수값으로 받은) 뼈를 공격 버튼으로 생성하는 함수.
     /// </summary>
-    /// <param name="swrodObj">생성하는 뼈</param>
-    public void MakeAttackButton(GameObject swrodObj)
+    /// <param name="swordObj">생성하는 뼈</param>
+    public void MakeAttackButton(GameObject swordObj)
     {
         // Without SetBone, the new button keeps whatever stats the prefab already carries.
-        GameObject temp_btn = Instantiate(swrodObj);
+        GameObject temp_btn = Instantiate(swordObj);
         // SetParent with no second argument keeps world position, so the layout under _content
         // decides where the button sits.
         temp_btn.transform.SetParent(_content);
@@ -28,11 +28,11 @@ public class AttackButtonAdd : Singleton<AttackButtonAdd>
     /// <summary>
     /// (인수값으로 받은) 뼈와 정보를 공격 버튼으로 생성하는 함수.
     /// </summary>
-    /// <param name="swrodObj">생성하는 뼈</param>
+    /// <param name="swordObj">생성하는 뼈</param>
     /// <param name="bone">생성하는 뼈에 설정할 스텟 정보</param>
-    public void MakeAttackButton(GameObject swrodObj, BoneStat bone)
+    public void MakeAttackButton(GameObject swordObj, BoneStat bone)
     {
-        GameObject temp_btn = Instantiate(swrodObj);
+        GameObject temp_btn = Instantiate(swordObj);
         temp_btn.GetComponent<SetSwordStat>().SetBone(bone);
         temp_btn.transform.SetParent(_content);
     }

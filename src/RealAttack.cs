@@ -30,8 +30,8 @@ public class RealAttack : MonoBehaviour
         num = Singleton<CalculatorSCD>.Instance.GetRound(num);
         numCri = Singleton<CalculatorSCD>.Instance.GetRound(numCri);
         Singleton<MakeBoneAttackEffect>.Instance.MakeEffect(GetComponent<SetSwordStat>().GetNum());
-        int num2 = GameObject.FindGameObjectsWithTag("Mon").Length;
-        if (num2 > 0)
+        int monCount = GameObject.FindGameObjectsWithTag("Mon").Length;
+        if (monCount > 0)
         {
             int criPersent = Random.Range(0, 100);
             // The roll is 0 to 99, so a chance of 10 crits on 10 of 100 rolls.

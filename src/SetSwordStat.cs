@@ -59,14 +59,14 @@ public class SetSwordStat : MonoBehaviour
     public float GetCriDamage()
     {
         float num = GetDamage();
-        float num1 = GetDamage() * 0.5f;
-        float num2 = num * Singleton<CalculatorSCD>.Instance.GetCriDamageGold(ManagerSaveLoad.PowerLevelCriDamage);
-        float num3 = num * Singleton<CalculatorSCD>.Instance.GetCriDamageRuby(ManagerSaveLoad.PowerLevelCriDamageRuby);
-        float num4 = num * Singleton<CalculatorSCD>.Instance.GetBousePersent(ManagerSaveLoad.ArtifactLevel[2], 10);
+        float criDamageHalf = GetDamage() * 0.5f;
+        float criDamageGold = num * Singleton<CalculatorSCD>.Instance.GetCriDamageGold(ManagerSaveLoad.PowerLevelCriDamage);
+        float criDamageRuby = num * Singleton<CalculatorSCD>.Instance.GetCriDamageRuby(ManagerSaveLoad.PowerLevelCriDamageRuby);
+        float criDamageArtifact = num * Singleton<CalculatorSCD>.Instance.GetBousePersent(ManagerSaveLoad.ArtifactLevel[2], 10);
 
         // Crit is 1.5× base plus bonuses of base; base 100 with crit gold level 4 gives 100 + 50 +
         // 20 = 170.
-        float allNum = num + num1 + num2 + num3 + num4;
+        float allNum = num + criDamageHalf + criDamageGold + criDamageRuby + criDamageArtifact;
         float allNumRound = Singleton<CalculatorSCD>.Instance.GetRound(allNum);
         return allNumRound;
     }
