@@ -33,8 +33,8 @@ public class BoneCountLoby : Singleton<BoneCountLoby>
         BoneLoby[] boneCount = GetComponentsInChildren<BoneLoby>();
         BoneCount = boneCount.Length;
 
-        // Fixed at 35 levels; a child bone with a level of 35 or more would throw here.
-        int[] boneint = new int[35];
+        // One slot per saved count; a child bone of level BoneNum.Length or more would throw here.
+        int[] boneint = new int[ManagerSaveLoad.BoneNum.Length];
         for (int i = 0; i < boneCount.Length; i++)
         {
 
