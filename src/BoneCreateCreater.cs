@@ -75,10 +75,10 @@ public class BoneCreateCreater : MonoBehaviour
    /// <summary>
    /// Init must run after parenting so the entry reads the current save state.
    /// </summary>
-   public void MakeUpgradeButton(GameObject upgradePrefab, BoneCreateUpgrade _bouse)
+   public void MakeUpgradeButton(GameObject upgradePrefab, BoneCreateUpgrade _upgrade)
    {
         GameObject Upgradebutton = Instantiate(upgradePrefab);
         Upgradebutton.transform.SetParent(_content);
-        Upgradebutton.GetComponent < BoneCreateUpgradeButton>().Init(_bouse);
+        Upgradebutton.GetComponent < BoneCreateUpgradeButton>().Init(_upgrade);
    }
 }

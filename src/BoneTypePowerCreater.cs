@@ -30,10 +30,10 @@ public class BoneTypePowerCreater : MonoBehaviour
        
     }
 
-    public void MakeBoneUpgradeButton(GameObject boneprefab, BoneTypeObj num)
+    public void MakeBoneUpgradeButton(GameObject boneprefab, BoneTypeObj boneType)
     {
         GameObject boneBtn = Instantiate(boneprefab);
         boneBtn.transform.SetParent(_content);
-        boneBtn.GetComponent<LevelUpBoneUpgrade>().SetEnum(num);
+        boneBtn.GetComponent<LevelUpBoneUpgrade>().SetEnum(boneType);
     }
 }

@@ -107,37 +107,37 @@ public class BookCreater : MonoBehaviour
     }
 
 
-    public void MakeButton(GameObject bousePrefab, BoneStat _bouse)
+    public void MakeButton(GameObject buttonPrefab, BoneStat _bone)
     {
 
-        GameObject copyBouse = Instantiate(bousePrefab);
+        GameObject copyButton = Instantiate(buttonPrefab);
         // SetParent keeps world position by default; layout groups on _content are relied on to
         // place the entry.
-        copyBouse.transform.SetParent(_content);
+        copyButton.transform.SetParent(_content);
 
-        copyBouse.GetComponent<BookBoneButton>().SetButton(_bouse);
-
-    }
-
-
-    public void MakeButton(GameObject bousePrefab, MonsterStat _bouse)
-    {
-
-        GameObject copyBouse = Instantiate(bousePrefab);
-        copyBouse.transform.SetParent(_content);
-
-        copyBouse.GetComponent<BookMonsterButton>().SetButton(_bouse);
+        copyButton.GetComponent<BookBoneButton>().SetButton(_bone);
 
     }
 
 
-    public void MakeButton(GameObject bousePrefab, StoryObj _bouse)
+    public void MakeButton(GameObject buttonPrefab, MonsterStat _monster)
     {
 
-        GameObject copyBouse = Instantiate(bousePrefab);
-        copyBouse.transform.SetParent(_content);
+        GameObject copyButton = Instantiate(buttonPrefab);
+        copyButton.transform.SetParent(_content);
 
-        copyBouse.GetComponent<BookStoryButton>().SetButton(_bouse);
+        copyButton.GetComponent<BookMonsterButton>().SetButton(_monster);
+
+    }
+
+
+    public void MakeButton(GameObject buttonPrefab, StoryObj _story)
+    {
+
+        GameObject copyButton = Instantiate(buttonPrefab);
+        copyButton.transform.SetParent(_content);
+
+        copyButton.GetComponent<BookStoryButton>().SetButton(_story);
         
     }
 

@@ -15,11 +15,11 @@ public class BossButtonCreater : MonoBehaviour
     {
 
         // Old buttons are removed first so re-enabling does not duplicate entries.
-        BossButton[] stageButtons = _content.GetComponentsInChildren<BossButton>();
+        BossButton[] bossButtons = _content.GetComponentsInChildren<BossButton>();
 
-        foreach (var _stg in stageButtons)
+        foreach (var _boss in bossButtons)
         {
-            _stg.DesThisObj();
+            _boss.DesThisObj();
         }
 
 
@@ -34,14 +34,14 @@ public class BossButtonCreater : MonoBehaviour
     }
 
 
-    public void MakeButton(GameObject bousePrefab, BossInfoObj _bouse)
+    public void MakeButton(GameObject bossPrefab, BossInfoObj _boss)
     {
 
 
-        GameObject copyBouse = Instantiate(bousePrefab);
-        copyBouse.transform.SetParent(_content);
+        GameObject copyBoss = Instantiate(bossPrefab);
+        copyBoss.transform.SetParent(_content);
 
-        copyBouse.GetComponent<BossButton>().SetButton(_bouse);
+        copyBoss.GetComponent<BossButton>().SetButton(_boss);
 
 
     }

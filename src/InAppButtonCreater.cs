@@ -23,16 +23,16 @@ public class InAppButtonCreater : MonoBehaviour
         // Both kinds of children are cleared first so re-enabling does not duplicate entries.
         InAppButton[] inApps = _content.GetComponentsInChildren<InAppButton>();
 
-        foreach (var _bouse in inApps)
+        foreach (var _inApp in inApps)
         {
-            _bouse.DesThisObj();
+            _inApp.DesThisObj();
         }
 
         ForDestory[] forDestories = _content.GetComponentsInChildren<ForDestory>();
 
-        foreach (var _bouse in forDestories)
+        foreach (var _forDestory in forDestories)
         {
-            _bouse.DesThisObj();
+            _forDestory.DesThisObj();
         }
 
         // Call order sets list order: info, ad, ad2, info2, then offers.
@@ -52,39 +52,39 @@ public class InAppButtonCreater : MonoBehaviour
     public void MakeInfoButton()
     {
 
-        GameObject copyBouse = Instantiate(InfoObj);
-        copyBouse.transform.SetParent(_content);
+        GameObject copyInfo = Instantiate(InfoObj);
+        copyInfo.transform.SetParent(_content);
     }
 
     public void MakeInfoButton2()
     {
 
-        GameObject copyBouse = Instantiate(InfoObj2);
-        copyBouse.transform.SetParent(_content);
+        GameObject copyInfo = Instantiate(InfoObj2);
+        copyInfo.transform.SetParent(_content);
     }
 
     public void MakeADButton()
     {
 
-        GameObject copyBouse = Instantiate(AdButton);
-        copyBouse.transform.SetParent(_content);
+        GameObject copyAd = Instantiate(AdButton);
+        copyAd.transform.SetParent(_content);
     }
 
     public void MakeADButton2()
     {
 
-        GameObject copyBouse = Instantiate(AdButton2);
-        copyBouse.transform.SetParent(_content);
+        GameObject copyAd = Instantiate(AdButton2);
+        copyAd.transform.SetParent(_content);
     }
 
 
-    public void MakeButton(GameObject bousePrefab, InAppObj _bouse)
+    public void MakeButton(GameObject inAppPrefab, InAppObj _inApp)
     {
 
-        GameObject copyBouse = Instantiate(bousePrefab);
-        copyBouse.transform.SetParent(_content);
+        GameObject copyInApp = Instantiate(inAppPrefab);
+        copyInApp.transform.SetParent(_content);
 
-        copyBouse.GetComponent<InAppButton>().SetButton(_bouse);
+        copyInApp.GetComponent<InAppButton>().SetButton(_inApp);
 
     }
 }

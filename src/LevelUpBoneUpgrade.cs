@@ -55,10 +55,10 @@ public class LevelUpBoneUpgrade : MonoBehaviour
     /// The data object replaces the Inspector values for type, currency, price factor and cap.
     /// Index 1 of MoneyOrRuby is the ruby icon and index 0 the gold icon.
     /// </summary>
-    public void SetEnum(BoneTypeObj _num)
+    public void SetEnum(BoneTypeObj _boneType)
     {
-        boneTypeObj = _num;
-        MainNameText.text = _num.NameOfTraining + string.Empty;
+        boneTypeObj = _boneType;
+        MainNameText.text = _boneType.NameOfTraining + string.Empty;
 
         BonePower = boneTypeObj.levelUpBone;
         upgradeImage.sprite = boneTypeObj.upgradeImage;

@@ -34,14 +34,14 @@ public class StageButtonCreater : MonoBehaviour
     }
 
 
-    public void MakeButton(GameObject bousePrefab, StageObj _bouse)
+    public void MakeButton(GameObject stagePrefab, StageObj _stage)
     {
 
 
-        GameObject copyBouse = Instantiate(bousePrefab);
-        copyBouse.transform.SetParent(_content);
+        GameObject copyStage = Instantiate(stagePrefab);
+        copyStage.transform.SetParent(_content);
 
-        copyBouse.GetComponent<StageButton>().SetButton(_bouse);
+        copyStage.GetComponent<StageButton>().SetButton(_stage);
 
 
     }
